@@ -8,7 +8,7 @@ public class FlagController : MonoBehaviour {
     //--------------------------------------------------
 
 	//---------------publicの変数宣言エリア---------------
-    public int[] flagNo = new int[78];                //このゲームクリアに必要な判定フラグの変数。
+    public int[] flagNo = new int[101];                //このゲームクリアに必要な判定フラグの変数。
 	public int[] gimmickFlagNo = new int[50];         //このゲームクリアに必要なギミック操作フラグの変数。
 	//--------------------------------------------------
 	

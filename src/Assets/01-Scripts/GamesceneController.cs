@@ -41,6 +41,7 @@ public class GamesceneController : MonoBehaviour {
 		
 		//読み込むべきデータを読み込んでおく
 		FlagController.Instance.loadFlag();
+		FlagController.Instance.loadGimmickFlag();
 		currentPlace = PlayerPrefs.GetInt(KEY_FLAG, 0);
 		isFirstBoot = PlayerPrefs.GetInt(KEY_BOOT, 0);
 		
