@@ -10,16 +10,14 @@ using Xunit;
 // テストの遊び方: ホストを新しい保存ファイルで起動し、プレイヤーと同じコマンドを打つ
 static class Play
 {
-    static string prefs;
+    static readonly string prefs = Path.Combine(Path.GetTempPath(), "escape-test-" + Environment.ProcessId + ".txt");
+
+    static Play() => AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(prefs);
 
     public static string Start(string lang = "en_US.UTF-8", bool sameSave = false)
     {
         Environment.SetEnvironmentVariable("LANG", lang);
-        if (!sameSave)
-        {
-            if (prefs != null) File.Delete(prefs);
-            prefs = Path.Combine(Path.GetTempPath(), "escape-test-" + Guid.NewGuid() + ".txt");
-        }
+        if (!sameSave) File.Delete(prefs);
         return Host.Start(prefs);
     }
 
