@@ -61,19 +61,17 @@ public static partial class Host
     }
 
     // タップ: 場所のタップエリア N（N < 0 なら何もない所）で押して離す
-    static void Tap(int n)
-    {
-        var at = n < 0 ? new Vector3(320, 60, 0) : Camera.main.WorldToScreenPoint(placeParts[CurrentPlace()].taps[n].transform.position);
-        Runtime.Click(at, at);
-    }
+    static void Tap(int n) => Runtime.Click(TapPoint(n), TapPoint(n));
 
     // 押しては離す場所が別々のタップ（テスト用）
     public static string Drag(int from, int to)
     {
-        var taps = placeParts[CurrentPlace()].taps;
-        Runtime.Click(Camera.main.WorldToScreenPoint(taps[from].transform.position), Camera.main.WorldToScreenPoint(taps[to].transform.position));
+        Runtime.Click(TapPoint(from), TapPoint(to));
         return Settle();
     }
+
+    static Vector3 TapPoint(int n) =>
+        n < 0 ? new Vector3(320, 60, 0) : Camera.main.WorldToScreenPoint(placeParts[CurrentPlace()].taps[n].transform.position);
 
     static void Press(string name)
     {

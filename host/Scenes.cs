@@ -92,7 +92,8 @@ public static partial class Host
         move.rightBtn = MoveButton("MoveBtnRight", gc.RightBtnTapped);
         Obj("MainUI", null, typeof(MainUIManager)).GetComponent<MainUIManager>().moveBtns = new[] { move.leftBtn, move.centerBtn, move.rightBtn };
 
-        UI("CommentArea", null, typeof(CommentController)).GetComponent<CommentController>().comText = Txt("comText", GameObject.Find("CommentArea"));
+        var comment = UI("CommentArea", null, typeof(CommentController)).GetComponent<CommentController>();
+        comment.comText = Txt("comText", comment.gameObject);
 
         var talk = UI("TalkDlg", null, typeof(TalkDlgController)).GetComponent<TalkDlgController>();
         talk.talkUp = UI("talkUp", talk.gameObject);
