@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static partial class Host
@@ -26,6 +27,7 @@ public static partial class Host
         switch (scene)
         {
             case "init": BuildInit(); break;
+            case "title": Btn("TitleStart", null, () => SceneManager.LoadScene("op")); break;
             case "op": BuildOp(); break;
             case "gameScene": BuildGame(); break;
             case "gameClear": BuildClear(); break;
@@ -65,6 +67,7 @@ public static partial class Host
         dialog.clearText.SetActive(false);
         Btn("ClearClose", dialog.gameObject, dialog.Close);
         dialog.gameObject.SetActive(false);
+        Btn("ClearScreen", null, () => dialog.Open(0));
     }
 
     static void BuildGame()

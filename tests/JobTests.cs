@@ -21,7 +21,7 @@ public class JobTests
     public void TheOpeningShowsLineAfterLineThenStartsTheGame()
     {
         Start();
-        var screen = Do("load op", "press OpScreen");
+        var screen = Do("press TitleStart", "press OpScreen");
         Assert.Contains("nameTagText \"God\"", screen);
         Assert.Contains("comText \"Well...\"", screen);
         Assert.Contains("comText \"I am always watching over you.\"", Do(Times(17, "press OpScreen")));
@@ -236,7 +236,7 @@ public class JobTests
     {
         NewGame();
         Do("load gameClear");
-        var screen = Do("call ClearDialog Open 0");
+        var screen = Do("press ClearScreen");
         Assert.Contains("clearText <clearText>", screen);
         Assert.StartsWith("== title ==", Do("press ClearClose"));
         Assert.Equal("", SaveFile);
