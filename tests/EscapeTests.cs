@@ -63,7 +63,11 @@ public class EscapeTests
         Do(Times(11, "tap 7"));
         Do(Times(7, "tap 9"));
         Do(Times(6, "tap 11"));
-        Assert.Contains("items wood stick1 | memo | exit key* |", Do("tap 12", "wait 1", "tap 13"));
+        Do("tap 12", "wait 1");
+        // 鍵を取る前にやめて続けても、解いた錠は像のまま
+        Start(sameSave: true);
+        Assert.Contains("taps 13\n", Do("load gameScene"));
+        Assert.Contains("items wood stick1 | memo | exit key* |", Do("tap 13"));
         // 場所38 で出口の鍵を使い、場所46 の錠（20,0,7,18）で扉が開いて場所0 へ
         Do("press ItemDlgClose", "press MoveBtnCenter", "press MoveBtnRight", "tap 0", "press ItemBox2", "tap 0", "tap 1");
         Do(Times(6, "tap 1"));

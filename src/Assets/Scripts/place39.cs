@@ -61,14 +61,14 @@ public class place39 : MonoBehaviour {
 		}
 
 		for(int i=0;i<tapAreas.Length;i++){
-			tapAreas[i].SetActive(true);
+			tapAreas[i].SetActive(placeFlagNo==0);
 		}
 
 		for(int i=0;i<bgDiffs.Length;i++){
-			bgDiffs[i].SetActive(true);
+			bgDiffs[i].SetActive(placeFlagNo==0);
 		}
-		bgDiffs[8].SetActive(false);
-		tapAreas[13].SetActive(false);
+		bgDiffs[8].SetActive(placeFlagNo==1);
+		tapAreas[13].SetActive(placeFlagNo==1);
 
 	}
 
