@@ -217,14 +217,22 @@ public class JobTests
     {
         NewGame();
         var se = GameObject.Find("SE").GetComponent<AudioSource>();
-        Assert.Contains("sound: dooropen", Do("call SE FadeOutSE dooropen 1"));
+        // フェードインの途中からでもフェードアウトは 1 から 0 へ下がる
+        Assert.Contains("sound: dooropen", Do("call SE FadeInSE pon 1", "wait 0.5", "call SE FadeOutSE dooropen 1"));
         Do("wait 0.5");
         Assert.InRange(se.volume, 0.3f, 0.7f);
         Do("wait 0.6");
         Assert.Null(se.clip);
-        Do("call SE FadeInSE pon 1", "wait 1");
+        // フェードアウトの途中のフェードインは止められず、終わればループに替わる
+        Do("call SE FadeOutSE dooropen 1", "wait 0.5", "call SE FadeInSE pon 1", "wait 1");
         Assert.Equal(1f, se.volume);
-        Do("call SE SEend", "call SE LoopSE key-in1 0.5");
+        Assert.Equal("pon", se.clip?.name);
+        Do("call SE LoopSE key-in1 0.5");
+        Assert.True(se.loop && se.isPlaying);
+        // SEend はフェードも止める。フェードアウトの途中で始めたループは鳴り続ける
+        Do("call SE SEend", "call SE FadeOutSE dooropen 1", "wait 0.5", "call SE SEend", "wait 0.6");
+        Assert.InRange(se.volume, 0.3f, 0.7f);
+        Do("call SE FadeOutSE dooropen 1", "wait 0.5", "call SE LoopSE key-in1 0.5", "wait 0.6");
         Assert.True(se.loop && se.isPlaying);
         Assert.Equal(0.5f, se.volume);
         Do("call SE SEend");

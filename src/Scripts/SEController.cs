@@ -55,6 +55,7 @@ public class SEController : MonoBehaviour
         obj.GetComponent<SEController>().currentTime = 0;
         obj.GetComponent<SEController>().delayTime = _delayTime;
         obj.GetComponent<SEController>().FadeStart = true;
+        obj.GetComponent<SEController>().FadeInStart = false;
         obj.GetComponent<SEController>().SEsource.loop = false;
 
 
@@ -98,6 +99,7 @@ public class SEController : MonoBehaviour
         obj.GetComponent<SEController>().currentTime = 0;
         obj.GetComponent<SEController>().delayTime = _delayTime;
         obj.GetComponent<SEController>().FadeInStart = true;
+        obj.GetComponent<SEController>().FadeStart = false;
         obj.GetComponent<SEController>().SEsource.loop = false;
 
 
@@ -111,7 +113,7 @@ public class SEController : MonoBehaviour
     {
 
 
-        if (obj.GetComponent<SEController>().SEsource.clip == null)
+        if (obj.GetComponent<SEController>().SEsource.clip == null || !obj.GetComponent<SEController>().SEsource.loop)
         {
 
             for (int i = 0; i < SoundController.Instance.SE.Length; i++)
@@ -125,6 +127,8 @@ public class SEController : MonoBehaviour
             }
             obj.GetComponent<SEController>().SEsource.volume = _volume;
             obj.GetComponent<SEController>().SEsource.loop = true;
+            obj.GetComponent<SEController>().FadeStart = false;
+            obj.GetComponent<SEController>().FadeInStart = false;
             obj.GetComponent<SEController>().SEsource.Play();
 
         }
@@ -141,6 +145,8 @@ public class SEController : MonoBehaviour
     {
         obj.GetComponent<SEController>().SEsource.Stop();
         obj.GetComponent<SEController>().SEsource.clip = null;
+        obj.GetComponent<SEController>().FadeStart = false;
+        obj.GetComponent<SEController>().FadeInStart = false;
 
     }
 
