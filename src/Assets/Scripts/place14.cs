@@ -51,15 +51,15 @@ public class place14 : MonoBehaviour
 
     public void doGimmick(GameObject _obj) {
         // タップエリアの配列番号を取得
-        int ar = -1;
+        int checkObjNo = -1;
         for (int i = 0; i < tapAreas.Length; i++) {
             if (tapAreas[i].name == _obj.name) {
-                ar = i;
+                checkObjNo = i;
             }
         }
 
         // タップエリアに応じてメソッドを振り分ける
-        switch (ar) {
+        switch (checkObjNo) {
             case 0:
                 gimmick1();
                 break;

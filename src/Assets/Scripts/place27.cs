@@ -33,8 +33,8 @@ public class place27 : MonoBehaviour
 
         for (int i = 0; i < bgDiffsImg.Length; i++)
         {
-            string c = "roomBG/place27/place27diff" + i;
-            bgDiffsImg[i] = Resources.Load<Sprite>(c);
+            string path = "roomBG/place27/place27diff" + i;
+            bgDiffsImg[i] = Resources.Load<Sprite>(path);
         }
 
         if (FlagController.Instance.gimmickFlagNo[27] == 1 && FlagController.Instance.gimmickFlagNo[28] == 0 && FlagController.Instance.gimmickFlagNo[29] == 1)
@@ -88,16 +88,16 @@ public class place27 : MonoBehaviour
 
     public void doGimmick(GameObject _obj)
     {
-        int o = -1;
+        int checkObjNo = -1;
         for (int i = 0; i < tapAreas.Length; i += 1)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                o = i;
+                checkObjNo = i;
             }
         }
 
-        switch (o)
+        switch (checkObjNo)
         {
             case 0:
                 gimmick1(); break;

@@ -32,8 +32,8 @@ public class place28 : MonoBehaviour
 
         for (int i = 0; i < bgDiffsImg.Length; i++)
         {
-            string c = "roomBG/place28/place28diff" + i;
-            bgDiffsImg[i] = Resources.Load<Sprite>(c);
+            string path = "roomBG/place28/place28diff" + i;
+            bgDiffsImg[i] = Resources.Load<Sprite>(path);
         }
 
         //ドアに出すちぇっく
@@ -93,16 +93,16 @@ public class place28 : MonoBehaviour
 
     public void doGimmick(GameObject _obj)
     {
-        int o = -1;
+        int checkObjNo = -1;
         for (int i = 0; i < tapAreas.Length; i += 1)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                o = i;
+                checkObjNo = i;
             }
         }
 
-        switch (o)
+        switch (checkObjNo)
         {
             case 0:
                 gimmick1(); break;

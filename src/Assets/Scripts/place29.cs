@@ -39,8 +39,8 @@ public class place29 : MonoBehaviour
 
         for (int i = 0; i < bgDiffsImg.Length; i++)
         {
-            string c = "roomBG/place29/place29diff" + i;
-            bgDiffsImg[i] = Resources.Load<Sprite>(c);
+            string path = "roomBG/place29/place29diff" + i;
+            bgDiffsImg[i] = Resources.Load<Sprite>(path);
         }
 
         //ドアに出すちぇっく
@@ -109,16 +109,16 @@ public class place29 : MonoBehaviour
 
     public void doGimmick(GameObject _obj)
     {
-        int o = -1;
+        int checkObjNo = -1;
         for (int i = 0; i < tapAreas.Length; i += 1)
         {
             if (tapAreas[i].name == _obj.name)
             {
-                o = i;
+                checkObjNo = i;
             }
         }
 
-        switch (o)
+        switch (checkObjNo)
         {
             case 0:
                 gimmick1(0); break;

@@ -107,13 +107,13 @@ public class place34 : MonoBehaviour
     public void doGimmick(GameObject _obj)
     {
         //順番を取得　0なら0番のギミックを実行
-        int n = -1;
+        int checkObjNo = -1;
         for (int i = 0; i < tapAreas.Length; i++)
         {
-            if (tapAreas[i].name == _obj.name) n = i;
+            if (tapAreas[i].name == _obj.name) checkObjNo = i;
         }
 
-        switch (n)
+        switch (checkObjNo)
         {
             case 0:
                 gimmick1();
