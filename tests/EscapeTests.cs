@@ -46,7 +46,8 @@ public class EscapeTests
         Do(Times(7, "tap 6"));
         Assert.Contains("place 9 ==", Do("tap 8", "wait 1"));
         Assert.Contains("place 41 ==", Do("tap 0", "tap 2", "press ItemDlgClose", "tap 1"));
-        // 場所41 の錠（24,19,21,11,10）でメモと小さな鍵
+        // 場所41 の錠（24,19,21,11,10）でメモと小さな鍵。違う番号では取る場所は出ない
+        Assert.Contains("taps 0 1 2 3 4 5 6 7 8 9 10\n", Do("tap 10"));
         Do(Times(2, "tap 1"));
         Do(Times(7, "tap 3"));
         Do(Times(5, "tap 5"));
@@ -78,5 +79,26 @@ public class EscapeTests
         Assert.Contains("sound: dooropen", screen);
         Assert.StartsWith("== gameClear ==", Do("tap 0", "tap 0"));
         Assert.Equal("", SaveFile);
+    }
+
+    [Fact]
+    public void PlacesKeepTheirStateWhenLeftOrResumed()
+    {
+        // 場所15 を開けたままやめても、続けると開いたまま閉じられる
+        NewGame();
+        Do("tap 5", "tap 0", "tap 0");
+        Start(sameSave: true);
+        var screen = Do("load gameScene");
+        Assert.Contains("background roomBG/place15/place15a", screen);
+        Assert.Contains("taps 0\n", Do("tap 1"));
+        // 場所36 で出て戻っても、先に押した 0 は入力のまま
+        Do("press MoveBtnCenter", "press MoveBtnLeft", "tap 4", "tap 0", "tap 0", "press MoveBtnCenter", "tap 0");
+        Do("tap 1", "tap 2", "tap 3", "tap 1", "tap 3", "tap 2", "tap 4", "wait 1");
+        Assert.Equal(0, Flags[36]);
+        Do("tap 1", "tap 2", "tap 3", "tap 1", "tap 3", "tap 2", "tap 4", "wait 1");
+        Assert.Equal(1, Flags[36]);
+        // 場所26 のレバーの絵は場所29 の進み具合によらない
+        Do("call FlagController saveFlag 29 1", "press MoveBtnCenter", "press MoveBtnLeft");
+        Assert.Contains("diff2 roomBG/place26/place26diff4", Do("tap 5"));
     }
 }

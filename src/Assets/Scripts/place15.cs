@@ -23,7 +23,7 @@ public class place15 : MonoBehaviour
     {
         placeFlagNo = FlagController.Instance.flagNo[placeNo];
 
-        roombg = Resources.Load<Sprite>("roomBG/place15/place15");
+        roombg = Resources.Load<Sprite>(placeFlagNo == 2 ? "roomBG/place15/place15a" : "roomBG/place15/place15");
         background.GetComponent<SpriteRenderer>().sprite = roombg;
         bgDiffsImg = Resources.Load<Sprite>("roomBG/place15/place15diff0");
         bgDiffs[0].GetComponent<SpriteRenderer>().sprite = bgDiffsImg;
@@ -34,8 +34,8 @@ public class place15 : MonoBehaviour
         GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetCenterMovePlaceNo(centerMovePlaceNo);
         GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetRightMovePlaceNo(rightMovePlaceNo);
 
-        tapAreas[0].SetActive(true);
-        tapAreas[1].SetActive(false);
+        tapAreas[0].SetActive(placeFlagNo != 2);
+        tapAreas[1].SetActive(placeFlagNo == 2);
         bgDiffs[0].SetActive(false);
 
         if (placeFlagNo == 0)

@@ -111,7 +111,7 @@ public class place26 : MonoBehaviour
 
 
 
-        if (FlagController.Instance.flagNo[27] == 1)
+        if (FlagController.Instance.gimmickFlagNo[27] == 1)
         {
             bgDiffs[0].SetActive(false);
         }
@@ -120,7 +120,7 @@ public class place26 : MonoBehaviour
             bgDiffs[0].SetActive(true);
         }
 
-        if (FlagController.Instance.flagNo[28] == 1)
+        if (FlagController.Instance.gimmickFlagNo[28] == 1)
         {
             bgDiffs[1].SetActive(false);
         }
@@ -129,7 +129,7 @@ public class place26 : MonoBehaviour
             bgDiffs[1].SetActive(true);
         }
 
-        if (FlagController.Instance.flagNo[29] == 1)
+        if (FlagController.Instance.gimmickFlagNo[29] == 1)
         {
             bgDiffs[2].SetActive(false);
         }
@@ -145,6 +145,15 @@ public class place26 : MonoBehaviour
         placeObjects.SetActive(false);
         background.GetComponent<SpriteRenderer>().sprite = null;
         Resources.UnloadAsset(roombg);
+        for (int i = 0; i < bgDiffs.Length; i++)
+        {
+            bgDiffs[i].GetComponent<SpriteRenderer>().sprite = null;
+        }
+
+        for (int i = 0; i < bgDiffsImg.Length; i++)
+        {
+            Resources.UnloadAsset(bgDiffsImg[i]);
+        }
 
         Resources.UnloadUnusedAssets();
 

@@ -112,8 +112,8 @@ public class place36 : MonoBehaviour {
 			SoundController.Instance.PlaySE ("go-piece1");
 			inputCnt++;
 			if(inputCnt<7){
-				FlagController.Instance.saveGimmickFlag(17+inputCnt-1,_val);
-				inputNums[inputCnt-1]=_val;
+				FlagController.Instance.saveGimmickFlag(17+inputCnt-1,_val+1);//0は未入力なので1足して保存
+				inputNums[inputCnt-1]=_val+1;
 			}
 			bgDiffs[_val].SetActive(true);
 			StartCoroutine("StartDelay2",0.05f);
@@ -136,7 +136,7 @@ public class place36 : MonoBehaviour {
 				tapAreas[i].SetActive(false);
 			}
 			for(int i=0;i<ansNums.Length;i++){
-				if(inputNums[i]==ansNums[i]){
+				if(inputNums[i]==ansNums[i]+1){
 					maru++;
 				}
 			}

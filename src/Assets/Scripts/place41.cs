@@ -211,7 +211,7 @@ public class place41 : MonoBehaviour
 				
 			}else{
 				//クリック防止解除
-				for(int i=0; i<tapAreas.Length; i++){
+				for(int i=0; i<tapAreas.Length-1; i++){
 					tapAreas[i].SetActive(true);
 				}
 			}
