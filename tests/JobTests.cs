@@ -136,6 +136,11 @@ public class JobTests
         screen = Do("call TalkDlg openTalkArea 1");
         Assert.Contains("textNameTagUp \"frog\"", screen);
         Assert.DoesNotContain("talkDown", screen);
+        // 二匹のサルは一言目から順に話し、三言目の次は一言目に戻る
+        Assert.Contains("textTalkUp \"Out of hot water...\"", Do("call TalkDlg openTalkArea 8"));
+        Assert.Contains("textTalkUp \"This is like a piece of heaven!\"", Do("call TalkDlg openTalkArea 9"));
+        Assert.Contains("textTalkUp \"Feel Great!\"", Do(Times(2, "call TalkDlg openTalkArea 9")));
+        Assert.Contains("textTalkUp \"This is like a piece of heaven!\"", Do("call TalkDlg openTalkArea 9"));
     }
 
     [Fact]

@@ -172,6 +172,7 @@ public class ItemController : MonoBehaviour
 
 
 
+				ret = true;
 				break;
 
 			}

@@ -471,11 +471,11 @@ public class TalkDlgController : MonoBehaviour
                         FlagController.Instance.saveFlag(divFlagNo,0);
                     }
 
-                    if (tmpFlg == 0)
+                    if (tmpFlg == 1)
                     {
                         theStr = "お湯がない...";
                     }
-                    else if (tmpFlg == 1)
+                    else if (tmpFlg == 2)
                     {
                         theStr = "温泉入りたい〜";
                     }
@@ -498,11 +498,11 @@ public class TalkDlgController : MonoBehaviour
                             FlagController.Instance.saveFlag(divFlagNo2,0);
                         }
 
-                        if (tmpFlg == 0)
+                        if (tmpFlg == 1)
                         {
                             theStr = "極楽ウッキッキ〜";
                         }
-                        else if (tmpFlg == 1)
+                        else if (tmpFlg == 2)
                         {
                             theStr = "お礼に箱を直したよ";
                         }
@@ -707,11 +707,11 @@ public class TalkDlgController : MonoBehaviour
                         FlagController.Instance.saveFlag(divFlagNo,0);
                     }
 
-                    if (tmpFlg == 0)
+                    if (tmpFlg == 1)
                     {
                         theStr = "Out of hot water...";
                     }
-                    else if (tmpFlg == 1)
+                    else if (tmpFlg == 2)
                     {
                         theStr = "I want to get a hot spring.";
                     }
@@ -734,11 +734,11 @@ public class TalkDlgController : MonoBehaviour
                             FlagController.Instance.saveFlag(divFlagNo2,0);
                         }
 
-                        if (tmpFlg == 0)
+                        if (tmpFlg == 1)
                         {
                             theStr = "This is like a piece of heaven!";
                         }
-                        else if (tmpFlg == 1)
+                        else if (tmpFlg == 2)
                         {
                             theStr = "We fixed the box for our gratitude.";
                         }
